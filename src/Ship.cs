@@ -64,6 +64,8 @@ public class Ship : MonoBehaviour {
 		if (transform.position.y > 5.8f) {
 			transform.position = new Vector3(transform.position.x, -5.6f, 0f);
 		}
+		// Clamped before adding this frame's force, so speed can briefly exceed maxVelocity.
+		rigidbody2D.velocity = Vector2.ClampMagnitude(rigidbody2D.velocity, maxVelocity);
 		// Shadows and wrapping keep running after the game ends; zeroing maxVelocity stops the
 		// ship at the next clamp.
 		if (gameOver || gameWon) {
@@ -76,8 +78,6 @@ public class Ship : MonoBehaviour {
 		} else {
 			rigidbody2D.angularDrag = .05f;
 		}
-		// Clamped before adding this frame's force, so speed can briefly exceed maxVelocity.
-		rigidbody2D.velocity = Vector2.ClampMagnitude(rigidbody2D.velocity, maxVelocity);
 		transform.rigidbody2D.AddTorque(-Input.GetAxis("Horizontal") * turnSpeed);
 		if (Input.GetAxis("Vertical") > 0) {
 			transform.rigidbody2D.AddForce(transform.up * forwardSpeed);

@@ -67,4 +67,11 @@ public class JobTests {
 		Assert.Contains("over=False won=False tagged=False,False", Then("1"));
 	}
 
+	[Fact]
+	public void ShipStopsWithinTwoFramesOfTheEnd () {
+		Play("50 v=1");
+		Find("ship").position = Find("fish2").position;
+		Then("3");
+		Assert.Equal(0f, Find("ship").rigidbody2D.velocity.magnitude);
+	}
 }
